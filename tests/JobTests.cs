@@ -3,7 +3,6 @@ using System.IO;
 using System.Runtime.InteropServices;
 using System.Text;
 using System.Threading;
-using hssNET;
 using Xunit;
 
 namespace hssNET.Tests
