@@ -200,7 +200,7 @@ namespace hssNET
 
 		public int playSound (Sound sndfx)
 		{
-			return Wrapper.hssSpeaker_playSound (uobj, sndfx.unmanagedObject (), 0x10000000);
+			return Wrapper.hssSpeaker_playSound (uobj, sndfx.unmanagedObject (), Const.HSS_PLAY_FREE);
 		}
 
 		public int playSound (Sound sndfx, uint channelAndFlags)
@@ -225,7 +225,7 @@ namespace hssNET
 
 		public int playMusic (Music mod)
 		{
-			return Wrapper.hssSpeaker_playMusic (uobj, mod.unmanagedObject (), 0x10000000);
+			return Wrapper.hssSpeaker_playMusic (uobj, mod.unmanagedObject (), Const.HSS_PLAY_FREE);
 		}
 
 		public int playMusic (Music mod, uint channelAndFlags)
