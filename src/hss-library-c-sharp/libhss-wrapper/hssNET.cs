@@ -352,7 +352,7 @@ namespace hssNET
 
 		public int load (string sndname)
 		{
-			return Wrapper.hssSound_loadFile (uobj, sndname, 0);
+			return Wrapper.hssSound_loadFile (uobj, sndname, Const.HSS_LOAD_DEFAULT);
 		}
 
 		public int load (string sndname, uint flags)
@@ -362,7 +362,7 @@ namespace hssNET
 
 		public int load (IntPtr membuf, uint size)
 		{
-			return Wrapper.hssSound_loadMemory (uobj, membuf, size, 0);
+			return Wrapper.hssSound_loadMemory (uobj, membuf, size, Const.HSS_LOAD_DEFAULT);
 		}
 
 		public int load (IntPtr membuf, uint size, uint flags)
@@ -446,7 +446,7 @@ namespace hssNET
 
 		public int load (string modname)
 		{
-			return Wrapper.hssMusic_loadFile (uobj, modname, 0);
+			return Wrapper.hssMusic_loadFile (uobj, modname, Const.HSS_LOAD_DEFAULT);
 		}
 
 		public int load (string modname, uint flags)
@@ -456,7 +456,7 @@ namespace hssNET
 
 		public int load (IntPtr membuf, uint size)
 		{
-			return Wrapper.hssMusic_loadMemory (uobj, membuf, size, 0);
+			return Wrapper.hssMusic_loadMemory (uobj, membuf, size, Const.HSS_LOAD_DEFAULT);
 		}
 
 		public int load (IntPtr membuf, uint size, uint flags)
